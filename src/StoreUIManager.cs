@@ -283,6 +283,7 @@ public class StoreUIManager : MonoBehaviour {
 	public void buyFromInapp(string id)
 	{
 		print ("Inapp by " + id);
+		Billing.Purchase (id, OnPurchasedInapp);
 	}
 
 	public  void OnPurchasedInapp(bool _result, string pId)

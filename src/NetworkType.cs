@@ -1,0 +1,9 @@
+public enum NetworkType {
+	Facebook,
+	AppLovin,
+	UnityAd,
+	Ironsorce,
+	ChartBoost,
+	StartaApp,
+	Orgy
+}
