@@ -2,8 +2,13 @@
 // shows it once, printing a line that names it.
 using UnityEngine;
 
-public class AdNetwork : IAds {
+public class AdNetwork<T> : IAds where T : new() {
+	static T instance = new T ();
 	bool loaded;
+
+	public static T Instance () {
+		return instance;
+	}
 
 	public void LoadAd () {
 		loaded = true;
@@ -17,32 +22,23 @@ public class AdNetwork : IAds {
 	}
 }
 
-public class N_ChartBoost : AdNetwork {
-	static N_ChartBoost instance = new N_ChartBoost ();
-	public static N_ChartBoost Instance () { return instance; }
+public class N_ChartBoost : AdNetwork<N_ChartBoost> {
 }
 
-public class N_UnityAds : AdNetwork {
-	static N_UnityAds instance = new N_UnityAds ();
-	public static N_UnityAds Instance () { return instance; }
+public class N_UnityAds : AdNetwork<N_UnityAds> {
 }
 
-public class N_FacebookAds : AdNetwork {
-	static N_FacebookAds instance = new N_FacebookAds ();
-	public static N_FacebookAds Instance (GameObject gameObject) { return instance; }
+public class N_FacebookAds : AdNetwork<N_FacebookAds> {
+	public static N_FacebookAds Instance (GameObject gameObject) {
+		return Instance ();
+	}
 }
 
-public class N_StartApp : AdNetwork {
-	static N_StartApp instance = new N_StartApp ();
-	public static N_StartApp Instance () { return instance; }
+public class N_StartApp : AdNetwork<N_StartApp> {
 }
 
-public class N_AppLovin : AdNetwork {
-	static N_AppLovin instance = new N_AppLovin ();
-	public static N_AppLovin Instance () { return instance; }
+public class N_AppLovin : AdNetwork<N_AppLovin> {
 }
 
-public class N_IronSorce : AdNetwork {
-	static N_IronSorce instance = new N_IronSorce ();
-	public static N_IronSorce Instance () { return instance; }
+public class N_IronSorce : AdNetwork<N_IronSorce> {
 }
