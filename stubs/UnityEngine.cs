@@ -129,9 +129,8 @@ namespace UnityEngine {
 		}
 
 		public T GetComponentInParent<T> () {
-			for (Transform t = transform; t != null; t = t.parent)
-				if (t.gameObject.GetComponent<T> () != null) return t.gameObject.GetComponent<T> ();
-			return default;
+			T found = GetComponent<T> ();
+			return found != null || transform.parent == null ? found : transform.parent.gameObject.GetComponentInParent<T> ();
 		}
 
 		public T AddComponent<T> () where T : Component, new() {
