@@ -139,13 +139,13 @@ public static class Program {
 		objective.CloseBtn = Add<Button> ("Close", objective._panel);
 		game._levelComplete = Make ("LevelComplete", null, false);
 		game._levelFailed = Make ("LevelFailed", null, false);
-		foreach (GameObject panel in new[] { game._levelComplete, game._levelFailed }) {
+		game._levelPaused = Make ("PausePanel", null, false);
+		foreach (GameObject panel in new[] { game._levelComplete, game._levelFailed, game._levelPaused }) {
 			AddButton ("Home", panel, game.OnHomePressed);
 			AddButton ("Replay", panel, game.OnReplayPressed);
 		}
 		AddButton ("Continue", game._levelComplete, game.OnContinueePressed);
 		AddButton ("Pause", null, game.GamePause);
-		game._levelPaused = Make ("PausePanel", null, false);
 		AddButton ("Resume", game._levelPaused, game.GamePause);
 		game._rateUsPanel = Make ("RateUsPanel", null, false);
 		AddButton ("RateUsClose", game._rateUsPanel, game.rateUsPanel_Off);

@@ -158,9 +158,11 @@ public class GameplayController : MonoBehaviour
 		_levelFailed.SetActive (true);
 	}
 	public void OnHomePressed(){
+		Time.timeScale = 1;
 		SceneManager.LoadScene ("MainMenu");
 	}
 	public void OnReplayPressed(){
+		Time.timeScale = 1;
 		SceneManager.LoadScene ("AztekGame");
 	}
 	public void OnContinueePressed(){

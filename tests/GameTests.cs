@@ -200,6 +200,10 @@ public class GameTests {
 		PlayerPrefs.SetInt ("ShowAds", 0);
 		Play ("click Pause");
 		Assert.Equal (2, Printed ("N_").Length);
+		Play ("click Replay");
+		Assert.Equal (1, Time.timeScale);
+		Play ("click Pause", "click Home");
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
