@@ -4,8 +4,6 @@ public class Damage : MonoBehaviour
 {
 	public TerroristAI _parent;
 
-	public Damage(){}
-
 	void Start () 
 	{
 		if(transform.root.gameObject.GetComponent<TerroristAI>()) //if existing

@@ -15,7 +15,6 @@ public class StoreUIManager : MonoBehaviour {
 
 	public Purchaseables[] totalPurchaseables;
 	public CashPack[] totalCashPacks;
-	public StoreUIManager(){}
 
 	public void OpenSubmenu(string Name) 
 	{
