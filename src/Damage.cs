@@ -18,8 +18,8 @@ public class Damage : MonoBehaviour
 	public void ApplyDamage ( float dmg, Vector3 dir) 
 	{
 		if(gameObject.tag!="Head")
-			_parent.ApplyDamage(dmg,dir,(gameObject.tag));
+			_parent.ApplyDamage(dmg,dir,gameObject.tag);
 		else
-			_parent.ApplyDamage(120f,dir,(gameObject.tag));
+			_parent.ApplyDamage(120f,dir,gameObject.tag);
 	}
 }
